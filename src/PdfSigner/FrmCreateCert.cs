@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
+using PDFSignDll;
 
 namespace PDFSigner
 {

@@ -6,10 +6,9 @@ using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Diagnostics;
 
-using SignLib;
-using SignLib.Pdf;
+using PDFSignDll;
 
-namespace PdfSigner
+namespace PDFSigner
 {
     /// <summary>
     /// Main window. Between dialogs the configuration file is the shared store: the form writes its
@@ -712,7 +711,7 @@ namespace PdfSigner
                     #region build the PDF signature object:
                     // Built once and reused for every file in folder mode; only the loaded
                     // document changes between iterations.
-                    PdfSignature pdfSignature = Helper.BuildPDFSignatureObject();
+                    PDFSign pdfSignature = Helper.BuildPDFSignatureObject();
                     #endregion
 
                     #region get the PDF document
@@ -721,7 +720,7 @@ namespace PdfSigner
                     {
                         try
                         {
-                            pdfSignature.LoadPdfDocument(this.textBoxSourcePath.Text);
+                            pdfSignature.LoadPDFDocument(this.textBoxSourcePath.Text);
                             // The demo text is added only for unregistered copies, and only when
                             // the document has no digital signature yet. Documents that already
                             // carry signatures are signed as they were loaded.
@@ -736,7 +735,7 @@ namespace PdfSigner
                                 // The signature object is reloaded from the output of
                                 // InsertObjects, so the signature is applied to the copy that has
                                 // the demo text.
-                                pdfSignature.LoadPdfDocument(pdfInsertObject.InsertObjects());
+                                pdfSignature.LoadPDFDocument(pdfInsertObject.InsertObjects());
                             }
 
                             // Exact text match against the stored page setting. It is evaluated
@@ -798,14 +797,14 @@ namespace PdfSigner
                                 // set isCanceled before the check at the top of the next file.
                                 Application.DoEvents();
 
-                                pdfSignature.LoadPdfDocument(this.textBoxSourcePath.Text + "\\" + pdfFile.Name);
+                                pdfSignature.LoadPDFDocument(this.textBoxSourcePath.Text + "\\" + pdfFile.Name);
                                 if (r.IsRegistered == false && pdfSignature.DocumentProperties.DigitalSignatures.Count == 0)
                                 {
                                     PdfInsertObject pdfInsertObject = new PdfInsertObject();
                                     pdfInsertObject.DocumentProperties.Password = pdfSignature.DocumentProperties.Password;
                                     pdfInsertObject.LoadPdfDocument(this.textBoxSourcePath.Text + "\\" + pdfFile.Name);
                                     pdfInsertObject.AddText(Helper.GetDemoMessageText());
-                                    pdfSignature.LoadPdfDocument(pdfInsertObject.InsertObjects());
+                                    pdfSignature.LoadPDFDocument(pdfInsertObject.InsertObjects());
                                 }
 
                                 if (config.SignaturePage == "Last Page")

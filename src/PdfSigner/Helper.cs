@@ -128,6 +128,15 @@ namespace PDFSigner
                 return DigestAlgorithm.SHA1;
         }
 
+        /// <summary>
+        /// Gets the text that an unregistered copy writes on the documents it signs.
+        /// </summary>
+        /// <returns>Demo text</returns>
+        public static string GetDemoMessageText()
+        {
+            return "Signed with an unregistered (trial) copy of PDF Signer.";
+        }
+
         public static PDFSign BuildPDFSignatureObject()
         {
             return BuildPDFSignatureObject(Txt.defaultConfigurationFile);

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace PDFSigner
+{
+    // PLACEHOLDER: to be written.
+    public class FrmCertificates : Form
+    {
+    }
+}
