@@ -24,5 +24,23 @@ namespace PdfSigner.Tests
             Assert.Equal(12.5m, read.SignatureFontSize);
             Assert.False(read.VisibleSignatureBox);
         }
+
+        [Fact]
+        public void MissingFileOrElementKeepsDefaults()
+        {
+            string folder = TestFiles.NewFolder();
+            Settings settings = new Settings(Path.Combine(folder, "missing.xml"));
+            settings.ReadConfiguration();
+            Assert.Equal(new Settings("x").SigningReason, settings.SigningReason);
+            Assert.Equal(string.Empty, settings.PDFPassword);
+            Assert.Equal("Current User", settings.CertificateStore);
+
+            string partial = Path.Combine(folder, "partial.xml");
+            File.WriteAllText(partial, "<Configuration><SigningLocation>Paris</SigningLocation></Configuration>");
+            settings = new Settings(partial);
+            settings.ReadConfiguration();
+            Assert.Equal("Paris", settings.SigningLocation);
+            Assert.True(settings.VisibleSignatureBox);
+        }
     }
 }
