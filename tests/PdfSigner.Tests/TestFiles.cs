@@ -2,14 +2,7 @@ using System;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Math;
-using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
-using Org.BouncyCastle.X509;
+using PDFSignDll;
 using PDFSigner;
 
 namespace PdfSigner.Tests
@@ -45,22 +38,13 @@ namespace PdfSigner.Tests
 
         public static string MakePfx(string path, string commonName = "Test Signer")
         {
-            RsaKeyPairGenerator keys = new RsaKeyPairGenerator();
-            keys.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            AsymmetricCipherKeyPair pair = keys.GenerateKeyPair();
-            X509Name name = new X509Name("CN=" + commonName);
-            X509V3CertificateGenerator generator = new X509V3CertificateGenerator();
-            generator.SetSerialNumber(BigInteger.ValueOf(DateTime.Now.Ticks));
-            generator.SetIssuerDN(name);
-            generator.SetSubjectDN(name);
-            generator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            generator.SetPublicKey(pair.Public);
-            Org.BouncyCastle.X509.X509Certificate certificate = generator.Generate(new Asn1SignatureFactory("SHA256WithRSA", pair.Private));
-            Pkcs12Store store = new Pkcs12StoreBuilder().Build();
-            store.SetKeyEntry("key", new AsymmetricKeyEntry(pair.Private), new[] { new X509CertificateEntry(certificate) });
-            using (FileStream stream = new FileStream(path, FileMode.Create))
-                store.Save(stream, PfxPassword.ToCharArray(), new SecureRandom());
+            X509CertificateGenerator generator = new X509CertificateGenerator();
+            generator.AddToSubject(SubjectType.CommonName, commonName);
+            generator.KeySize = KeySize._2048_bits;
+            generator.SignatureAlgorithm = SignatureAlgorithm.SHA256WithRSA;
+            generator.ValidFrom = DateTime.Now.AddDays(-1);
+            generator.ValidTo = DateTime.Now.AddYears(1);
+            File.WriteAllBytes(path, generator.GenerateCertificate(PfxPassword, false));
             return path;
         }
 
