@@ -3,14 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
-using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Math;
-using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
-using Org.BouncyCastle.X509;
 using PDFSigner;
 using PDFSignDll;
 using Xunit;
@@ -34,33 +26,13 @@ namespace PdfSigner.Tests
             Directory.CreateDirectory(folder);
             config = Txt.defaultConfigurationFile = Path.Combine(folder, "config.xml");
             pfx = Path.Combine(folder, "test.pfx");
-            CreatePfx(pfx, "secret");
+            TestFiles.MakePfx(pfx);
         }
 
         public void Dispose()
         {
             Txt.defaultConfigurationFile = savedConfigurationFile;
             Directory.Delete(folder, true);
-        }
-
-        static void CreatePfx(string path, string password)
-        {
-            RsaKeyPairGenerator keys = new RsaKeyPairGenerator();
-            keys.Init(new KeyGenerationParameters(new SecureRandom(), 1024));
-            AsymmetricCipherKeyPair pair = keys.GenerateKeyPair();
-            X509V3CertificateGenerator generator = new X509V3CertificateGenerator();
-            X509Name name = new X509Name("CN=Dialog Test");
-            generator.SetSerialNumber(BigInteger.One);
-            generator.SetIssuerDN(name);
-            generator.SetSubjectDN(name);
-            generator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            generator.SetPublicKey(pair.Public);
-            X509Certificate cert = generator.Generate(new Asn1SignatureFactory("SHA256WithRSA", pair.Private));
-            Pkcs12Store store = new Pkcs12StoreBuilder().Build();
-            store.SetKeyEntry("key", new AsymmetricKeyEntry(pair.Private), new[] { new X509CertificateEntry(cert) });
-            using (FileStream stream = File.Create(path))
-                store.Save(stream, password.ToCharArray(), new SecureRandom());
         }
 
         /// <summary>A configuration that signs with the test PFX, as FrmCertificates saves it.</summary>
@@ -106,7 +78,7 @@ namespace PdfSigner.Tests
             Assert.False(settings.UseCertificatesFromMicrosoftStore);
             Assert.Equal(pfx, settings.PFXFileDigitalCertificatePath);
             PDFSign sign = Helper.BuildPDFSignatureObject(config);
-            Assert.Equal("CN=Dialog Test", sign.DigitalSignatureCertificate.Subject);
+            Assert.Equal("CN=Test Signer", sign.DigitalSignatureCertificate.Subject);
             Assert.True(sign.IncludeCRLRevocationInfo);
         }
 
