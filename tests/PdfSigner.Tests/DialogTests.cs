@@ -118,7 +118,7 @@ namespace PdfSigner.Tests
             Assert.Equal(BasicSignatureLocation.BOTTOMLEFT, sign.SignatureBasicPosition);
             Assert.Equal(SignatureImageType.LEFT, sign.SignatureImagePosition);
             Assert.Equal(new byte[] { 1, 2, 3 }, sign.SignatureImage);
-            Assert.StartsWith("By: Dialog Test", sign.SignatureText);
+            Assert.StartsWith("By: Test Signer", sign.SignatureText);
         }
 
         [Fact]
