@@ -218,7 +218,8 @@ namespace PDFSignDll
             sap.Layer2Font = font;
             sap.RunDirection = runDirection;
             PdfTemplate layer = sap.GetLayer(2);
-            float margin = 2, width = sap.Rect.Width, height = sap.Rect.Height;
+            // The old Adobe look keeps the top 30% of the box for its status layer n4.
+            float margin = 2, width = sap.Rect.Width, height = sap.Rect.Height * (OldStyleAdobeSignature ? 0.7f : 1);
             var textBox = new iTextSharp.text.Rectangle(margin, margin, width - margin, height - margin);
             if (SignatureImage != null)
             {

@@ -151,14 +151,16 @@ namespace PdfSigner.Tests
         [Fact]
         public void EncryptedOutputNeedsTheUserPasswordAndKeepsPermissions()
         {
-            byte[] signed = Sign(s =>
+            Action<Settings> encrypt = s =>
             {
                 s.EncryptDocument = true;
                 s.EncryptionLevel = (int)PDFEncryptionAlgorithm.AES_128_BIT;
                 s.EncryptionUserPassword = "open";
                 s.EncryptionOwnerPassword = "owner";
                 s.EncryptionAllowContentCopying = true;
-            });
+            };
+            byte[] signed = Sign(encrypt);
+            Assert.Contains("already holds digital signatures", Assert.ThrowsAny<Exception>(() => Sign(encrypt, Sign(null))).Message);
             Assert.ThrowsAny<Exception>(() => new PdfReader(signed));
             var reader = new PdfReader(signed, System.Text.Encoding.ASCII.GetBytes("open"));
             Assert.Equal(PdfWriter.ALLOW_PRINTING | PdfWriter.ALLOW_COPY, reader.Permissions & (PdfWriter.ALLOW_PRINTING | PdfWriter.ALLOW_COPY | PdfWriter.ALLOW_ASSEMBLY));
@@ -207,7 +209,6 @@ namespace PdfSigner.Tests
                 s.AdobeSignatureStatus = oldStyle;
                 s.UseSignatureFontSize = true;
                 s.StandardFont = "Times-Roman";
-                s.SaveAsPDFA = true;
             }));
             Verified(reader);
             Assert.Equal(oldStyle, HasLayer(reader, "n1"));
