@@ -131,10 +131,10 @@ namespace PDFSignDll
                     var writer = new XmpWriter(xmp, new PdfDictionary(), PdfWriter.PDFA1B);
                     writer.Close();
                     stamper.XmpMetadata = xmp.ToArray();
+                    stamper.Writer.PdfxConformance = PdfWriter.PDFA1B;
                 }
 
                 PdfSignatureAppearance sap = stamper.SignatureAppearance;
-                sap.SetCrypto(null, chain, null, PdfSignatureAppearance.SelfSigned);
                 sap.Reason = SigningReason;
                 sap.Location = SigningLocation;
                 sap.SignDate = DateTime.Now;
