@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using Org.BouncyCastle.Asn1.Pkcs;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Cms;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Generators;
+using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Math;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.Tsp;
+using Org.BouncyCastle.X509;
+using PDFSignDll;
+using PDFSigner;
+using Xunit;
+
+namespace PdfSigner.Tests
+{
+    public class TimeStampTests : IDisposable
+    {
+        private readonly TsaServer.Server server = new TsaServer.Server();
+        private readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly int port = FreePort();
+
+        public TimeStampTests() { Directory.CreateDirectory(dir); }
+
+        public void Dispose() { try { server.Stop(); } catch { } }
+
+        private string Url => "http://127.0.0.1:" + port + "/";
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static byte[] GetToken(TimeStamping timeStamping, byte[] data)
+        {
+            try { return (byte[])typeof(TimeStamping).GetMethod("GetToken", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timeStamping, new object[] { data }); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        [Fact]
+        public void TokenHonoursHashNonceAndPolicy()
+        {
+            server.Start(port, null, null);
+            byte[] data = { 1, 2, 3 };
+            TimeStamping request = new TimeStamping { ServerURL = new Uri(Url), HashAlgorithm = DigestAlgorithm.SHA512, UseNonce = true, PolicyOID = new Oid("1.2.3.4.5") };
+            TimeStampToken token = new TimeStampToken(new CmsSignedData(GetToken(request, data)));
+            token.Validate(server.Certificate);
+            Assert.Equal(SHA512.Create().ComputeHash(data), token.TimeStampInfo.GetMessageImprintDigest());
+            Assert.Equal(TspAlgorithms.Sha512, token.TimeStampInfo.MessageImprintAlgOid);
+            Assert.NotNull(token.TimeStampInfo.Nonce);
+            Assert.Equal("1.2.3.4.5", token.TimeStampInfo.Policy);
+
+            token = new TimeStampToken(new CmsSignedData(GetToken(new TimeStamping { ServerURL = new Uri(Url) }, data)));
+            Assert.Equal(TspAlgorithms.Sha1, token.TimeStampInfo.MessageImprintAlgOid);
+            Assert.Null(token.TimeStampInfo.Nonce);
+            Assert.Equal(TsaServer.Server.PolicyOid, token.TimeStampInfo.Policy);
+        }
+
+        [Fact]
+        public void ServerDownIsReported()
+        {
+            Exception ex = Assert.Throws<Exception>(() => GetToken(new TimeStamping { ServerURL = new Uri(Url) }, new byte[1]));
+            Assert.Contains("Time stamp server error", ex.Message);
+            Assert.Contains("refused", ex.Message, StringComparison.OrdinalIgnoreCase);
+        }
+
+        [Theory]
+        [InlineData(null, null, false)]
+        [InlineData("tsa", "wrong", false)]
+        [InlineData("tsa", "secret", true)]
+        public void ServerWithCredentials(string user, string password, bool accepted)
+        {
+            server.Start(port, "tsa", "secret");
+            TimeStamping request = new TimeStamping { ServerURL = new Uri(Url), UserName = user, Password = password };
+            if (accepted) Assert.NotEmpty(GetToken(request, new byte[1]));
+            else Assert.Contains("401", Assert.Throws<Exception>(() => GetToken(request, new byte[1])).Message);
+        }
+
+        /// <summary>Signs a new PDF through the program's own path with a configuration that time-stamps.</summary>
+        private byte[] SignThroughProgram(bool ltv)
+        {
+            server.Start(port, null, null);
+            string pdf = Path.Combine(dir, "in.pdf"), pfx = Path.Combine(dir, "signer.pfx"), config = Path.Combine(dir, "config.xml");
+            using (FileStream stream = File.Create(pdf))
+            {
+                Document document = new Document();
+                PdfWriter.GetInstance(document, stream);
+                document.Open();
+                document.Add(new Paragraph("Time stamped"));
+                document.Close();
+            }
+            File.WriteAllBytes(pfx, MakePfx("pw"));
+            Settings settings = new Settings(config)
+            {
+                PFXFileDigitalCertificatePath = pfx, PFXDigitalCertificatePassword = "pw", TimestampDocument = true,
+                TimeStampServerURL = Url, TimeStampUseNonce = true, TimeStampHashAlgorithm = "SHA256", ApplyPadesLtv = ltv
+            };
+            settings.SaveConfiguration();
+
+            PDFSign pdfSign = Helper.BuildPDFSignatureObject(config);
+            Assert.Equal(ltv, Helper.ApplyPadesLtv);
+            pdfSign.LoadPDFDocument(pdf);
+            if (!ltv) return pdfSign.ApplyDigitalSignature();
+            pdfSign.LoadPDFDocument(pdfSign.ApplyDigitalSignature());
+            return pdfSign.AddPAdESLTV();
+        }
+
+        private static byte[] MakePfx(string password)
+        {
+            SecureRandom random = new SecureRandom();
+            RsaKeyPairGenerator generator = new RsaKeyPairGenerator();
+            generator.Init(new KeyGenerationParameters(random, 2048));
+            AsymmetricCipherKeyPair keys = generator.GenerateKeyPair();
+            X509V3CertificateGenerator certGenerator = new X509V3CertificateGenerator();
+            X509Name name = new X509Name("CN=Test Signer");
+            certGenerator.SetSerialNumber(BigInteger.Two);
+            certGenerator.SetIssuerDN(name);
+            certGenerator.SetSubjectDN(name);
+            certGenerator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+            certGenerator.SetNotAfter(DateTime.UtcNow.AddYears(1));
+            certGenerator.SetPublicKey(keys.Public);
+            Org.BouncyCastle.X509.X509Certificate cert = certGenerator.Generate(new Asn1SignatureFactory("SHA256WithRSA", keys.Private, random));
+            Pkcs12Store store = new Pkcs12StoreBuilder().Build();
+            store.SetKeyEntry("signer", new AsymmetricKeyEntry(keys.Private), new[] { new X509CertificateEntry(cert) });
+            MemoryStream output = new MemoryStream();
+            store.Save(output, password.ToCharArray(), random);
+            return output.ToArray();
+        }
+
+        [Fact]
+        public void SignatureCarriesTimeStampOverItsValue()
+        {
+            PdfReader reader = new PdfReader(SignThroughProgram(false));
+            string name = reader.AcroFields.GetSignatureNames()[0];
+            CmsSignedData cms = new CmsSignedData(reader.AcroFields.GetSignatureDictionary(name).GetAsString(PdfName.Contents).GetOriginalBytes());
+            SignerInformation signer = cms.GetSignerInfos().GetSigners().Cast<SignerInformation>().Single();
+            TimeStampToken token = new TimeStampToken(new CmsSignedData(signer.UnsignedAttributes[PkcsObjectIdentifiers.IdAASignatureTimeStampToken].AttrValues[0].GetEncoded()));
+            token.Validate(server.Certificate);
+            Assert.Equal(SHA256.Create().ComputeHash(signer.GetSignature()), token.TimeStampInfo.GetMessageImprintDigest());
+            Assert.NotNull(token.TimeStampInfo.Nonce);
+            Assert.True(reader.AcroFields.VerifySignature(name).Verify());
+        }
+
+        [Fact]
+        public void LtvAddsDssAndKeepsSignatureValid()
+        {
+            PdfReader reader = new PdfReader(SignThroughProgram(true));
+            PdfArray certs = reader.Catalog.GetAsDict(new PdfName("DSS")).GetAsArray(new PdfName("Certs"));
+            X509CertificateParser parser = new X509CertificateParser();
+            string[] subjects = Enumerable.Range(0, certs.Size)
+                .Select(i => parser.ReadCertificate(PdfReader.GetStreamBytes((PrStream)certs.GetDirectObject(i))).SubjectDN.ToString()).ToArray();
+            Assert.Contains("CN=Test Signer", subjects);
+            Assert.Contains(server.Certificate.SubjectDN.ToString(), subjects);
+            string name = reader.AcroFields.GetSignatureNames()[0];
+            Assert.False(reader.AcroFields.SignatureCoversWholeDocument(name));
+            Assert.True(reader.AcroFields.VerifySignature(name).Verify());
+        }
+    }
+}
