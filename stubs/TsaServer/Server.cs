@@ -67,7 +67,7 @@ namespace TsaServer
 
         public void Stop()
         {
-            listener.Close();
+            listener?.Close();
         }
 
         private void Serve()

@@ -32,7 +32,7 @@ namespace PdfSigner.Tests
 
         public TimeStampTests() { Directory.CreateDirectory(dir); }
 
-        public void Dispose() { try { server.Stop(); } catch { } }
+        public void Dispose() { server.Stop(); }
 
         private string Url => "http://127.0.0.1:" + port + "/";
 
