@@ -5,17 +5,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Org.BouncyCastle.Asn1.Pkcs;
-using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Cms;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Tsp;
 using Org.BouncyCastle.X509;
 using PDFSignDll;
@@ -27,10 +20,8 @@ namespace PdfSigner.Tests
     public class TimeStampTests : IDisposable
     {
         private readonly TsaServer.Server server = new TsaServer.Server();
-        private readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly string dir = TestFiles.NewFolder();
         private readonly int port = FreePort();
-
-        public TimeStampTests() { Directory.CreateDirectory(dir); }
 
         public void Dispose() { server.Stop(); }
 
@@ -94,22 +85,11 @@ namespace PdfSigner.Tests
         private byte[] SignThroughProgram(bool ltv)
         {
             server.Start(port, null, null);
-            string pdf = Path.Combine(dir, "in.pdf"), pfx = Path.Combine(dir, "signer.pfx"), config = Path.Combine(dir, "config.xml");
-            using (FileStream stream = File.Create(pdf))
+            string pdf = TestFiles.MakePdf(Path.Combine(dir, "in.pdf"));
+            string config = TestFiles.MakeConfig(dir, s =>
             {
-                Document document = new Document();
-                PdfWriter.GetInstance(document, stream);
-                document.Open();
-                document.Add(new Paragraph("Time stamped"));
-                document.Close();
-            }
-            File.WriteAllBytes(pfx, MakePfx("pw"));
-            Settings settings = new Settings(config)
-            {
-                PFXFileDigitalCertificatePath = pfx, PFXDigitalCertificatePassword = "pw", TimestampDocument = true,
-                TimeStampServerURL = Url, TimeStampUseNonce = true, TimeStampHashAlgorithm = "SHA256", ApplyPadesLtv = ltv
-            };
-            settings.SaveConfiguration();
+                s.TimestampDocument = true; s.TimeStampServerURL = Url; s.TimeStampUseNonce = true; s.TimeStampHashAlgorithm = "SHA256"; s.ApplyPadesLtv = ltv;
+            });
 
             PDFSign pdfSign = Helper.BuildPDFSignatureObject(config);
             Assert.Equal(ltv, Helper.ApplyPadesLtv);
@@ -117,28 +97,6 @@ namespace PdfSigner.Tests
             if (!ltv) return pdfSign.ApplyDigitalSignature();
             pdfSign.LoadPDFDocument(pdfSign.ApplyDigitalSignature());
             return pdfSign.AddPAdESLTV();
-        }
-
-        private static byte[] MakePfx(string password)
-        {
-            SecureRandom random = new SecureRandom();
-            RsaKeyPairGenerator generator = new RsaKeyPairGenerator();
-            generator.Init(new KeyGenerationParameters(random, 2048));
-            AsymmetricCipherKeyPair keys = generator.GenerateKeyPair();
-            X509V3CertificateGenerator certGenerator = new X509V3CertificateGenerator();
-            X509Name name = new X509Name("CN=Test Signer");
-            certGenerator.SetSerialNumber(BigInteger.Two);
-            certGenerator.SetIssuerDN(name);
-            certGenerator.SetSubjectDN(name);
-            certGenerator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            certGenerator.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            certGenerator.SetPublicKey(keys.Public);
-            Org.BouncyCastle.X509.X509Certificate cert = certGenerator.Generate(new Asn1SignatureFactory("SHA256WithRSA", keys.Private, random));
-            Pkcs12Store store = new Pkcs12StoreBuilder().Build();
-            store.SetKeyEntry("signer", new AsymmetricKeyEntry(keys.Private), new[] { new X509CertificateEntry(cert) });
-            MemoryStream output = new MemoryStream();
-            store.Save(output, password.ToCharArray(), random);
-            return output.ToArray();
         }
 
         [Fact]
