@@ -46,7 +46,11 @@ namespace PDFSignDll
             foreach (BcCertificate cert in certs)
             {
                 certArray.Add(AddStream(stamper, cert.GetEncoded()));
-                foreach (byte[] crl in FetchCrls(cert)) crlArray.Add(AddStream(stamper, crl));
+                // Only the CRLs that can be fetched go in; a certificate whose CRL cannot be had adds none.
+                List<X509Crl> crls;
+                try { crls = DownloadCrls(cert).ToList(); }
+                catch { crls = new List<X509Crl>(); }
+                foreach (X509Crl crl in crls) crlArray.Add(AddStream(stamper, crl.GetEncoded()));
             }
             PdfDictionary dss = new PdfDictionary();
             dss.Put(new PdfName("Certs"), certArray);
@@ -63,25 +67,6 @@ namespace PDFSignDll
             PdfStream stream = new PdfStream(data);
             stream.FlateCompress();
             return stamper.Writer.AddToBody(stream, false).IndirectReference;
-        }
-
-        /// <summary>The CRLs that can be fetched from the certificate's CRL distribution points.</summary>
-        private static IEnumerable<byte[]> FetchCrls(BcCertificate cert)
-        {
-            Asn1OctetString extension = cert.GetExtensionValue(X509Extensions.CrlDistributionPoints);
-            if (extension == null) yield break;
-            foreach (DistributionPoint point in CrlDistPoint.GetInstance(X509ExtensionUtilities.FromExtensionValue(extension)).GetDistributionPoints())
-            {
-                if (point.DistributionPointName?.Type != DistributionPointName.FullName) continue;
-                foreach (GeneralName name in GeneralNames.GetInstance(point.DistributionPointName.Name).GetNames())
-                {
-                    if (name.TagNo != GeneralName.UniformResourceIdentifier) continue;
-                    byte[] crl = null;
-                    try { crl = new WebClient().DownloadData(name.Name.ToString()); }
-                    catch { }
-                    if (crl != null) yield return crl;
-                }
-            }
         }
     }
 }

@@ -336,7 +336,7 @@ namespace PDFSignDll
             if (extension == null) yield break;
             foreach (DistributionPoint point in CrlDistPoint.GetInstance(Asn1Object.FromByteArray(extension.GetOctets())).GetDistributionPoints())
             {
-                if (point.DistributionPointName?.PointType != DistributionPointName.FullName) continue;
+                if (point.DistributionPointName?.Type != DistributionPointName.FullName) continue;
                 foreach (GeneralName name in GeneralNames.GetInstance(point.DistributionPointName.Name).GetNames())
                 {
                     if (name.TagNo != GeneralName.UniformResourceIdentifier) continue;
