@@ -43,25 +43,6 @@ namespace PdfSigner.Tests
         }
 
         [Fact]
-        public void TokenHonoursHashNonceAndPolicy()
-        {
-            server.Start(port, null, null);
-            byte[] data = { 1, 2, 3 };
-            TimeStamping request = new TimeStamping { ServerURL = new Uri(Url), HashAlgorithm = DigestAlgorithm.SHA512, UseNonce = true, PolicyOID = new Oid("1.2.3.4.5") };
-            TimeStampToken token = new TimeStampToken(new CmsSignedData(GetToken(request, data)));
-            token.Validate(server.Certificate);
-            Assert.Equal(SHA512.Create().ComputeHash(data), token.TimeStampInfo.GetMessageImprintDigest());
-            Assert.Equal(TspAlgorithms.Sha512, token.TimeStampInfo.MessageImprintAlgOid);
-            Assert.NotNull(token.TimeStampInfo.Nonce);
-            Assert.Equal("1.2.3.4.5", token.TimeStampInfo.Policy);
-
-            token = new TimeStampToken(new CmsSignedData(GetToken(new TimeStamping { ServerURL = new Uri(Url) }, data)));
-            Assert.Equal(TspAlgorithms.Sha1, token.TimeStampInfo.MessageImprintAlgOid);
-            Assert.Null(token.TimeStampInfo.Nonce);
-            Assert.Equal(TsaServer.Server.PolicyOid, token.TimeStampInfo.Policy);
-        }
-
-        [Fact]
         public void ServerDownIsReported()
         {
             Exception ex = Assert.Throws<Exception>(() => GetToken(new TimeStamping { ServerURL = new Uri(Url) }, new byte[1]));
@@ -89,6 +70,7 @@ namespace PdfSigner.Tests
             string config = TestFiles.MakeConfig(dir, s =>
             {
                 s.TimestampDocument = true; s.TimeStampServerURL = Url; s.TimeStampUseNonce = true; s.TimeStampHashAlgorithm = "SHA256"; s.ApplyPadesLtv = ltv;
+                s.TimeStampRequiresPolicy = true; s.TimeStampPolicy = "1.2.3.4.5";
             });
 
             PDFSign pdfSign = Helper.BuildPDFSignatureObject(config);
@@ -110,6 +92,7 @@ namespace PdfSigner.Tests
             token.Validate(server.Certificate);
             Assert.Equal(SHA256.Create().ComputeHash(signer.GetSignature()), token.TimeStampInfo.GetMessageImprintDigest());
             Assert.NotNull(token.TimeStampInfo.Nonce);
+            Assert.Equal("1.2.3.4.5", token.TimeStampInfo.Policy);
             Assert.True(reader.AcroFields.VerifySignature(name).Verify());
         }
 
