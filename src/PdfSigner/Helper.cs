@@ -122,6 +122,8 @@ namespace PDFSigner
                 return DigestAlgorithm.SHA1;
             if (hashAlgorithm == "SHA256")
                 return DigestAlgorithm.SHA256;
+            if (hashAlgorithm == "SHA384")
+                return DigestAlgorithm.SHA384;
             if (hashAlgorithm == "SHA512")
                 return DigestAlgorithm.SHA512;
             else

@@ -358,6 +358,7 @@ namespace PDFSignDll
 
         public static X509Certificate2[] GetChain(X509Certificate2 certificate)
         {
+            if (certificate == null) return null;
             var chain = new X509Chain();
             chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
             chain.Build(certificate);

@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 
 namespace PDFSignDll
 {
-    public enum DigestAlgorithm { SHA1, SHA256, SHA512 }
+    public enum DigestAlgorithm { SHA1, SHA256, SHA384, SHA512 }
 
     public enum CertifyMethod { NO_CHANGES_ALLOWED, PERMIT_FORM_FILLING, PERMIT_ANNOTATION_FORM_FILLING }
 

@@ -112,6 +112,7 @@ namespace PdfSigner.Tests
         [Theory]
         [InlineData("SHA1", "SHA1")]
         [InlineData("SHA256", "SHA256")]
+        [InlineData("SHA384", "SHA384")]
         [InlineData("SHA512", "SHA512")]
         [InlineData("MD5", "SHA1")]
         public void SignatureVerifiesWithTheConfiguredDigest(string configured, string expected)
@@ -230,6 +231,8 @@ namespace PdfSigner.Tests
             Assert.Equal("Custom font file not exists.", Assert.ThrowsAny<Exception>(() => Sign(s => { s.UseCustomFont = true; s.CustomFont = "/nonexistent.ttf"; })).Message);
             Exception notPdf = Assert.ThrowsAny<Exception>(() => Sign(null, System.Text.Encoding.ASCII.GetBytes("plain text, no PDF")));
             Assert.StartsWith("The PDF document cannot be opened", notPdf.Message);
+            Exception noCertificate = Assert.ThrowsAny<Exception>(() => Signer(s => { s.UseCertificatesFromMicrosoftStore = true; s.MicrosoftStoreDigitalCertificateThumbprint = "00"; }));
+            Assert.Equal("Digital signature certificate is not valid.", noCertificate.Message);
         }
 
         [Fact]

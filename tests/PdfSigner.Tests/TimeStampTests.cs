@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Cryptography;
 using iTextSharp.text.pdf;
 using Org.BouncyCastle.Asn1.Pkcs;
@@ -36,41 +35,15 @@ namespace PdfSigner.Tests
             return port;
         }
 
-        private static byte[] GetToken(TimeStamping timeStamping, byte[] data)
+        /// <summary>Signs a new PDF through the program's own path with a configuration that time-stamps as user "tsa".</summary>
+        private byte[] SignThroughProgram(bool ltv, string password = "secret")
         {
-            try { return (byte[])typeof(TimeStamping).GetMethod("GetToken", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timeStamping, new object[] { data }); }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
-        }
-
-        [Fact]
-        public void ServerDownIsReported()
-        {
-            Exception ex = Assert.Throws<Exception>(() => GetToken(new TimeStamping { ServerURL = new Uri(Url) }, new byte[1]));
-            Assert.Contains("Time stamp server error", ex.Message);
-            Assert.Contains("refused", ex.Message, StringComparison.OrdinalIgnoreCase);
-        }
-
-        [Theory]
-        [InlineData(null, null, false)]
-        [InlineData("tsa", "wrong", false)]
-        [InlineData("tsa", "secret", true)]
-        public void ServerWithCredentials(string user, string password, bool accepted)
-        {
-            server.Start(port, "tsa", "secret");
-            TimeStamping request = new TimeStamping { ServerURL = new Uri(Url), UserName = user, Password = password };
-            if (accepted) Assert.NotEmpty(GetToken(request, new byte[1]));
-            else Assert.Contains("401", Assert.Throws<Exception>(() => GetToken(request, new byte[1])).Message);
-        }
-
-        /// <summary>Signs a new PDF through the program's own path with a configuration that time-stamps.</summary>
-        private byte[] SignThroughProgram(bool ltv)
-        {
-            server.Start(port, null, null);
             string pdf = TestFiles.MakePdf(Path.Combine(dir, "in.pdf"));
             string config = TestFiles.MakeConfig(dir, s =>
             {
                 s.TimestampDocument = true; s.TimeStampServerURL = Url; s.TimeStampUseNonce = true; s.TimeStampHashAlgorithm = "SHA256"; s.ApplyPadesLtv = ltv;
                 s.TimeStampRequiresPolicy = true; s.TimeStampPolicy = "1.2.3.4.5";
+                s.TimeStampRequiresAuthentication = true; s.TimeStampUserName = "tsa"; s.TimeStampServerPassword = password;
             });
 
             PDFSign pdfSign = Helper.BuildPDFSignatureObject(config);
@@ -82,8 +55,19 @@ namespace PdfSigner.Tests
         }
 
         [Fact]
+        public void ServerErrorsAreReported()
+        {
+            Exception down = Assert.ThrowsAny<Exception>(() => SignThroughProgram(false));
+            Assert.Contains("Time stamp server error", down.Message);
+            Assert.Contains("refused", down.Message, StringComparison.OrdinalIgnoreCase);
+            server.Start(port, "tsa", "secret");
+            Assert.Contains("401", Assert.ThrowsAny<Exception>(() => SignThroughProgram(false, "wrong")).Message);
+        }
+
+        [Fact]
         public void SignatureCarriesTimeStampOverItsValue()
         {
+            server.Start(port, "tsa", "secret");
             PdfReader reader = new PdfReader(SignThroughProgram(false));
             string name = reader.AcroFields.GetSignatureNames()[0];
             CmsSignedData cms = new CmsSignedData(reader.AcroFields.GetSignatureDictionary(name).GetAsString(PdfName.Contents).GetOriginalBytes());
@@ -99,6 +83,7 @@ namespace PdfSigner.Tests
         [Fact]
         public void LtvAddsDssAndKeepsSignatureValid()
         {
+            server.Start(port, "tsa", "secret");
             PdfReader reader = new PdfReader(SignThroughProgram(true));
             PdfArray certs = reader.Catalog.GetAsDict(new PdfName("DSS")).GetAsArray(new PdfName("Certs"));
             X509CertificateParser parser = new X509CertificateParser();
