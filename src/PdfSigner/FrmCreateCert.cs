@@ -159,15 +159,17 @@ namespace PDFSigner
         {
             try
             {
-                FormPFXPassword frm = new FormPFXPassword();
-                DialogResult res = frm.ShowDialog();
-                if (res == DialogResult.OK)
+                using (FormPFXPassword frm = new FormPFXPassword())
                 {
-                    return frm.PFXPassword;
-                }
-                else
-                {
-                    return null;
+                    DialogResult res = frm.ShowDialog();
+                    if (res == DialogResult.OK)
+                    {
+                        return frm.PFXPassword;
+                    }
+                    else
+                    {
+                        return null;
+                    }
                 }
             }
             catch 

@@ -759,7 +759,10 @@ namespace PDFSigner
                         isCanceled = false;
                         this.Cursor = Cursors.WaitCursor;
 
+                        // Both folders are read once here: the path boxes may be cleared or
+                        // changed while DoEvents runs below, and the run keeps to these folders.
                         DirectoryInfo dirInfo = new DirectoryInfo(this.textBoxSourcePath.Text);
+                        string destinationFolder = this.textBoxDestinationPath.Text;
                         // Same search as getNumberOfPdfDocumentsInFolder, so the count shown
                         // earlier matches the files processed here.
                         var pdfFiles = dirInfo.GetFiles("*.pdf");
@@ -768,6 +771,9 @@ namespace PDFSigner
                         this.toolStripProgressBarSign.Maximum = pdfFiles.Length + 1;
                         this.toolStripProgressBarSign.Visible = true;
                         this.toolStripButtonCancel.Visible = true;
+                        // No second run can start from DoEvents below; the finally block turns
+                        // both back on.
+                        this.buttonApplyDigitalSignature.Enabled = this.applyDigitalSignatureToolStripMenuItem.Enabled = false;
                         int i = 1;
                         bool errorsOnSigning = false;
                         //sign the documents in the specific folder 
@@ -797,12 +803,12 @@ namespace PDFSigner
                                 // set isCanceled before the check at the top of the next file.
                                 Application.DoEvents();
 
-                                pdfSignature.LoadPDFDocument(this.textBoxSourcePath.Text + "\\" + pdfFile.Name);
+                                pdfSignature.LoadPDFDocument(pdfFile.FullName);
                                 if (r.IsRegistered == false && pdfSignature.DocumentProperties.DigitalSignatures.Count == 0)
                                 {
                                     PdfInsertObject pdfInsertObject = new PdfInsertObject();
                                     pdfInsertObject.DocumentProperties.Password = pdfSignature.DocumentProperties.Password;
-                                    pdfInsertObject.LoadPdfDocument(this.textBoxSourcePath.Text + "\\" + pdfFile.Name);
+                                    pdfInsertObject.LoadPdfDocument(pdfFile.FullName);
                                     pdfInsertObject.AddText(Helper.GetDemoMessageText());
                                     pdfSignature.LoadPDFDocument(pdfInsertObject.InsertObjects());
                                 }
@@ -813,7 +819,7 @@ namespace PDFSigner
                                 // destination folder. An existing file with that name is written
                                 // over without a prompt here; the only warning comes when the
                                 // destination folder is chosen.
-                                File.WriteAllBytes(this.textBoxDestinationPath.Text + "\\" + pdfFile.Name, pdfSignature.ApplyDigitalSignature());
+                                File.WriteAllBytes(destinationFolder + "\\" + pdfFile.Name, pdfSignature.ApplyDigitalSignature());
                             }
                             catch (Exception ex)
                             {
@@ -845,6 +851,7 @@ namespace PDFSigner
             {
                 this.toolStripProgressBarSign.Visible = false;
                 this.toolStripButtonCancel.Visible = false;
+                this.buttonApplyDigitalSignature.Enabled = this.applyDigitalSignatureToolStripMenuItem.Enabled = true;
                 this.Cursor = Cursors.Arrow;
             }
         }
