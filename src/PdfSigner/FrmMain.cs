@@ -165,8 +165,8 @@ namespace PDFSigner
                 // written. No throws, so signing stops with this message.
                 if (File.Exists(textBoxDestinationPath.Text))
                 {// destination path already exists
-                    DialogResult attentieHandler = MessageBox.Show("The destination file for the PDF signed document already exists. Would you like to overwrite the existing file?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-                    if (attentieHandler == DialogResult.Yes) { return; }
+                    DialogResult askDialogResult = MessageBox.Show("The destination file for the PDF signed document already exists. Would you like to overwrite the existing file?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    if (askDialogResult == DialogResult.Yes) { return; }
                     else throw new Exception("The destination file for the PDF signed document already exists.");
                 }
 
@@ -547,12 +547,12 @@ namespace PDFSigner
                 // written under their source names and could replace them.
                 int numberOfPdfDocumentsInFolder = getNumberOfPdfDocumentsInFolder(folderBrowserDialog.SelectedPath);
                 // Starts at Yes, so an empty folder is accepted without a prompt.
-                DialogResult attentieHandler = DialogResult.Yes;
+                DialogResult askDialogResult = DialogResult.Yes;
                 if (numberOfPdfDocumentsInFolder > 0)
                 {//the selected folder already contains PDF documents
-                    attentieHandler = MessageBox.Show("The selected folder already contains PDF documents. Would you like to use this folder as destination folder anyway?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    askDialogResult = MessageBox.Show("The selected folder already contains PDF documents. Would you like to use this folder as destination folder anyway?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 }
-                if (attentieHandler == DialogResult.No) return;
+                if (askDialogResult == DialogResult.No) return;
 
                 this.textBoxDestinationPath.Text = folderBrowserDialog.SelectedPath;
             }
@@ -826,8 +826,8 @@ namespace PDFSigner
                                 // A failing file does not stop the run unless the user answers No.
                                 // Either way the flag makes the final message report errors.
                                 errorsOnSigning = true;
-                                DialogResult attentieHandler = MessageBox.Show("An error has occured: " + ex.Message + " on file: " + pdfFile.Name + "\r\n\r\nIgnore the error and continue with next file?", Txt.MsgBox.error, MessageBoxButtons.YesNo, MessageBoxIcon.Error);
-                                if (attentieHandler == DialogResult.No)
+                                DialogResult askDialogResult = MessageBox.Show("An error has occured: " + ex.Message + " on file: " + pdfFile.Name + "\r\n\r\nIgnore the error and continue with next file?", Txt.MsgBox.error, MessageBoxButtons.YesNo, MessageBoxIcon.Error);
+                                if (askDialogResult == DialogResult.No)
                                     break;
                             }
                         }
@@ -864,7 +864,7 @@ namespace PDFSigner
         /// <summary>
         /// Verify registration and load the initial configuration
         /// </summary>
-        private void MainForm_Load(object sender, EventArgs e)
+        private void FrmMain_Load(object sender, EventArgs e)
         {
             try
             {
@@ -1020,8 +1020,8 @@ namespace PDFSigner
         {
             try
             {
-                DialogResult attentiHandler = MessageBox.Show("Are you sure you want to restore default values?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-                if (attentiHandler == DialogResult.Yes)
+                DialogResult askDialogResult = MessageBox.Show("Are you sure you want to restore default values?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                if (askDialogResult == DialogResult.Yes)
                 {
                     // Order matters. The controls are first filled from a Settings object that has
                     // not read any file; then the file is overwritten with defaults. The overwrite
@@ -1035,7 +1035,7 @@ namespace PDFSigner
             catch (Exception ex) { MessageBox.Show(ex.Message, Txt.MsgBox.error, MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
 
-        private void saveToolStripMenuItem_Click(object sender, EventArgs e)
+        private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1053,7 +1053,7 @@ namespace PDFSigner
             catch (Exception ex) { this.toolStripStatusLabel.Text = "An error has occured."; MessageBox.Show("An error has occured: " + ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
         }
 
-        private void saveToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1666,7 +1666,7 @@ namespace PDFSigner
             this.saveToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S;
             this.saveToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
             this.saveToolStripMenuItem.Text = "Save Configuration";
-            this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click_1);
+            this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
             // 
             // saveAsToolStripMenuItem
             // 
@@ -1674,7 +1674,7 @@ namespace PDFSigner
             this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
             this.saveAsToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
             this.saveAsToolStripMenuItem.Text = "&Save Configuration As...";
-            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
+            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveAsToolStripMenuItem_Click);
             // 
             // loadConfigurationToolStripMenuItem
             // 
@@ -1901,7 +1901,7 @@ namespace PDFSigner
             this.Name = "FrmMain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PDF Signer";
-            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Load += new System.EventHandler(this.FrmMain_Load);
             this.Shown += new System.EventHandler(this.FrmMain_Shown);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.FrmMain_DragDrop);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.FrmMain_DragEnter);

@@ -32,7 +32,7 @@ namespace PDFSigner
                 // This selects the first listed server and SHA1. An empty list would throw, and
                 // the empty catch would swallow it.
                 comboBoxTimeStampServer.SelectedIndex = 0;
-                comboBoxTimeStampHashAhlgorithm.SelectedIndex = 0;
+                comboBoxTimeStampHashAlgorithm.SelectedIndex = 0;
             }
             catch (Exception)
             {
@@ -71,10 +71,10 @@ namespace PDFSigner
                 checkBoxTimeStampServerPolicy.Checked = false;
                 textBoxTimeStampServerPolicy.Clear();
                 checkBoxTimeStampUseNonce.Checked = false;
-                comboBoxTimeStampHashAhlgorithm.SelectedIndex = 0;
+                comboBoxTimeStampHashAlgorithm.SelectedIndex = 0;
                 // This checkbox is hidden, so only loading the configuration or restoring defaults
                 // changes it.
-                checkBoxtimeStampPAdESLTV.Checked = false;
+                checkBoxTimeStampPAdESLTV.Checked = false;
             }
             catch (Exception)
             {
@@ -166,8 +166,8 @@ namespace PDFSigner
                 cfg.TimeStampPolicy = textBoxTimeStampServerPolicy.Text;
                 cfg.TimeStampUseNonce = checkBoxTimeStampUseNonce.Checked;
                 // The drop-down list allows only SHA1, SHA256 or SHA512.
-                cfg.TimeStampHashAlgorithm = comboBoxTimeStampHashAhlgorithm.Text;
-                cfg.ApplyPadesLtv = checkBoxtimeStampPAdESLTV.Checked;
+                cfg.TimeStampHashAlgorithm = comboBoxTimeStampHashAlgorithm.Text;
+                cfg.ApplyPadesLtv = checkBoxTimeStampPAdESLTV.Checked;
 
                 // save updates
                 cfg.SaveConfiguration();
@@ -201,8 +201,8 @@ namespace PDFSigner
                 checkBoxTimeStampServerPolicy.Checked = cfg.TimeStampRequiresPolicy;
                 textBoxTimeStampServerPolicy.Text = cfg.TimeStampPolicy;
                 checkBoxTimeStampUseNonce.Checked = cfg.TimeStampUseNonce;
-                comboBoxTimeStampHashAhlgorithm.Text = cfg.TimeStampHashAlgorithm;
-                checkBoxtimeStampPAdESLTV.Checked = cfg.ApplyPadesLtv;
+                comboBoxTimeStampHashAlgorithm.Text = cfg.TimeStampHashAlgorithm;
+                checkBoxTimeStampPAdESLTV.Checked = cfg.ApplyPadesLtv;
             }
             catch (Exception ex)
             {
@@ -292,9 +292,9 @@ namespace PDFSigner
 
         private void InitializeComponent()
         {
-            this.comboBoxTimeStampHashAhlgorithm = new System.Windows.Forms.ComboBox();
+            this.comboBoxTimeStampHashAlgorithm = new System.Windows.Forms.ComboBox();
             this.label9 = new System.Windows.Forms.Label();
-            this.checkBoxtimeStampPAdESLTV = new System.Windows.Forms.CheckBox();
+            this.checkBoxTimeStampPAdESLTV = new System.Windows.Forms.CheckBox();
             this.checkBoxTimeStampUseNonce = new System.Windows.Forms.CheckBox();
             this.checkBoxTimeStampServerPolicy = new System.Windows.Forms.CheckBox();
             this.comboBoxTimeStampServer = new System.Windows.Forms.ComboBox();
@@ -313,18 +313,18 @@ namespace PDFSigner
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // comboBoxTimeStampHashAhlgorithm
+            // comboBoxTimeStampHashAlgorithm
             // 
-            this.comboBoxTimeStampHashAhlgorithm.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxTimeStampHashAhlgorithm.FormattingEnabled = true;
-            this.comboBoxTimeStampHashAhlgorithm.Items.AddRange(new object[] {
+            this.comboBoxTimeStampHashAlgorithm.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxTimeStampHashAlgorithm.FormattingEnabled = true;
+            this.comboBoxTimeStampHashAlgorithm.Items.AddRange(new object[] {
             "SHA1",
             "SHA256",
             "SHA512"});
-            this.comboBoxTimeStampHashAhlgorithm.Location = new System.Drawing.Point(180, 134);
-            this.comboBoxTimeStampHashAhlgorithm.Name = "comboBoxTimeStampHashAhlgorithm";
-            this.comboBoxTimeStampHashAhlgorithm.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxTimeStampHashAhlgorithm.TabIndex = 11;
+            this.comboBoxTimeStampHashAlgorithm.Location = new System.Drawing.Point(180, 134);
+            this.comboBoxTimeStampHashAlgorithm.Name = "comboBoxTimeStampHashAlgorithm";
+            this.comboBoxTimeStampHashAlgorithm.Size = new System.Drawing.Size(121, 21);
+            this.comboBoxTimeStampHashAlgorithm.TabIndex = 11;
             // 
             // label9
             // 
@@ -335,16 +335,16 @@ namespace PDFSigner
             this.label9.TabIndex = 10;
             this.label9.Text = "Hash algorithm used for request:";
             // 
-            // checkBoxtimeStampPAdESLTV
+            // checkBoxTimeStampPAdESLTV
             // 
-            this.checkBoxtimeStampPAdESLTV.AutoSize = true;
-            this.checkBoxtimeStampPAdESLTV.Location = new System.Drawing.Point(359, 129);
-            this.checkBoxtimeStampPAdESLTV.Name = "checkBoxtimeStampPAdESLTV";
-            this.checkBoxtimeStampPAdESLTV.Size = new System.Drawing.Size(228, 17);
-            this.checkBoxtimeStampPAdESLTV.TabIndex = 12;
-            this.checkBoxtimeStampPAdESLTV.Text = "Apply verification according to PAdES-LTV";
-            this.checkBoxtimeStampPAdESLTV.UseVisualStyleBackColor = true;
-            this.checkBoxtimeStampPAdESLTV.Visible = false;
+            this.checkBoxTimeStampPAdESLTV.AutoSize = true;
+            this.checkBoxTimeStampPAdESLTV.Location = new System.Drawing.Point(359, 129);
+            this.checkBoxTimeStampPAdESLTV.Name = "checkBoxTimeStampPAdESLTV";
+            this.checkBoxTimeStampPAdESLTV.Size = new System.Drawing.Size(228, 17);
+            this.checkBoxTimeStampPAdESLTV.TabIndex = 12;
+            this.checkBoxTimeStampPAdESLTV.Text = "Apply verification according to PAdES-LTV";
+            this.checkBoxTimeStampPAdESLTV.UseVisualStyleBackColor = true;
+            this.checkBoxTimeStampPAdESLTV.Visible = false;
             // 
             // checkBoxTimeStampUseNonce
             // 
@@ -483,11 +483,11 @@ namespace PDFSigner
             this.groupBox1.Controls.Add(this.checkBoxTimeStampServerPolicy);
             this.groupBox1.Controls.Add(this.checkBoxTimeStampUseNonce);
             this.groupBox1.Controls.Add(this.checkBoxTimeStampAuthentication);
-            this.groupBox1.Controls.Add(this.checkBoxtimeStampPAdESLTV);
+            this.groupBox1.Controls.Add(this.checkBoxTimeStampPAdESLTV);
             this.groupBox1.Controls.Add(this.textBoxTimeStampPassword);
             this.groupBox1.Controls.Add(this.label9);
             this.groupBox1.Controls.Add(this.labelTimeStampPassword);
-            this.groupBox1.Controls.Add(this.comboBoxTimeStampHashAhlgorithm);
+            this.groupBox1.Controls.Add(this.comboBoxTimeStampHashAlgorithm);
             this.groupBox1.Controls.Add(this.labelTimeStampUsername);
             this.groupBox1.Controls.Add(this.textBoxTimeStampServerPolicy);
             this.groupBox1.Controls.Add(this.textBoxTimeStampUserName);
@@ -532,9 +532,9 @@ namespace PDFSigner
         }
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.ComboBox comboBoxTimeStampHashAhlgorithm;
+        private System.Windows.Forms.ComboBox comboBoxTimeStampHashAlgorithm;
         private System.Windows.Forms.Label label9;
-        private System.Windows.Forms.CheckBox checkBoxtimeStampPAdESLTV;
+        private System.Windows.Forms.CheckBox checkBoxTimeStampPAdESLTV;
         private System.Windows.Forms.CheckBox checkBoxTimeStampUseNonce;
         private System.Windows.Forms.CheckBox checkBoxTimeStampServerPolicy;
         private System.Windows.Forms.ComboBox comboBoxTimeStampServer;

@@ -46,7 +46,7 @@ namespace PdfSigner.Tests
         {
             string config = TestFiles.MakeConfig(folder, s => s.SigningLocation = "Berlin");
             File.Copy(config, Txt.defaultConfigurationFile);
-            Call("MainForm_Load", form, EventArgs.Empty);
+            Call("FrmMain_Load", form, EventArgs.Empty);
             Call("FrmMain_Shown", form, EventArgs.Empty);
             Assert.StartsWith("PDF Signer - Expires in ", form.Text);
             Assert.Equal("Berlin", Control<TextBox>("textBoxSigningLocation").Text);
@@ -56,11 +56,11 @@ namespace PdfSigner.Tests
         [Fact]
         public void SaveSaveAsAndLoadConfiguration()
         {
-            Call("MainForm_Load", form, EventArgs.Empty);
+            Call("FrmMain_Load", form, EventArgs.Empty);
             Control<TextBox>("textBoxSigningLocation").Text = "Rome";
             Control<CheckBox>("checkBoxCertify").Checked = true;
             Control<ComboBox>("comboBoxCertify").SelectedIndex = 2;
-            Call("saveToolStripMenuItem_Click_1", form, EventArgs.Empty);
+            Call("saveToolStripMenuItem_Click", form, EventArgs.Empty);
             Settings settings = new Settings(Txt.defaultConfigurationFile);
             settings.ReadConfiguration();
             Assert.Equal("Rome", settings.SigningLocation);
@@ -79,7 +79,7 @@ namespace PdfSigner.Tests
         public void RestoreDefaults()
         {
             File.Copy(TestFiles.MakeConfig(folder, s => { s.SigningLocation = "Lima"; s.EncryptDocument = true; }), Txt.defaultConfigurationFile);
-            Call("MainForm_Load", form, EventArgs.Empty);
+            Call("FrmMain_Load", form, EventArgs.Empty);
             Call("loadConfiguration", true);
             Call("saveConfiguration", true);
             Assert.Equal(string.Empty, Control<TextBox>("textBoxSigningLocation").Text);
