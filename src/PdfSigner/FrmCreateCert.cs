@@ -197,7 +197,7 @@ namespace PDFSigner
             // The store is opened before the try, so a failed Open is not wrapped and needs no
             // Close.
             store.Open(OpenFlags.ReadWrite);
-            X509Certificate2 certCert = new X509Certificate2();
+            X509Certificate2 certCert;
             try
             {
                 if (!isRoot)

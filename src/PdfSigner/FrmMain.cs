@@ -142,13 +142,13 @@ namespace PDFSigner
                 if (string.IsNullOrEmpty(textBoxSourcePath.Text))
                     throw new Exception("Select the source PDF document.");
                 // GetFullPath is called only to reject a malformed path; its result is not used.
-                try { string pathTest = Path.GetFullPath(this.textBoxSourcePath.Text); }//verify if the path is valid and throw exception if not
+                try { Path.GetFullPath(this.textBoxSourcePath.Text); }//verify if the path is valid and throw exception if not
                 catch (Exception ex) { throw new Exception("Source PDF path is invalid: " + ex.Message); }
                 if (!File.Exists(textBoxSourcePath.Text)) throw new Exception("Source PDF document not exists.");
 
                 if (string.IsNullOrEmpty(textBoxDestinationPath.Text))
                     throw new Exception("Select the destination file for the PDF signed document.");
-                try { string pathTest = Path.GetFullPath(this.textBoxDestinationPath.Text); }//verify if the path is valid and throw exception if not
+                try { Path.GetFullPath(this.textBoxDestinationPath.Text); }//verify if the path is valid and throw exception if not
                 catch (Exception ex) { throw new Exception("The Destination path for the PDF signed document is invalid: " + ex.Message); }
 
                 #region test if the source file and the destination file are the same
@@ -183,13 +183,13 @@ namespace PDFSigner
             {
                 if (string.IsNullOrEmpty(textBoxSourcePath.Text))
                     throw new Exception("Select the source folder.");
-                try { string pathTest = Path.GetFullPath(this.textBoxSourcePath.Text); }//verify if the path is valid and throw exception if not
+                try { Path.GetFullPath(this.textBoxSourcePath.Text); }//verify if the path is valid and throw exception if not
                 catch(Exception ex) { throw new Exception("Source PDF path is invalid: " + ex.Message); }
                 if (!Directory.Exists(textBoxSourcePath.Text)) throw new Exception("Source folder not exists.");
 
                 if (string.IsNullOrEmpty(textBoxDestinationPath.Text))
                     throw new Exception("Select the destination folder for the PDF signed documents.");
-                try { string pathTest = Path.GetFullPath(this.textBoxDestinationPath.Text); }//verify if the path is valid and throw exception if not
+                try { Path.GetFullPath(this.textBoxDestinationPath.Text); }//verify if the path is valid and throw exception if not
                 catch(Exception ex) { throw new Exception("The destination folder for the PDF signed documents is invalid: " + ex.Message); }
                 // Folder mode requires an existing destination folder, while single-document mode
                 // does not check the destination's directory.
@@ -484,7 +484,6 @@ namespace PDFSigner
                     // The name is given without an extension; AddExtension and the PDF filter add
                     // ".pdf" when the user keeps it.
                     saveFileDialog.FileName = Path.GetFileNameWithoutExtension(this.textBoxSourcePath.Text) + "[signed]";
-                    string extension = Path.GetExtension(this.textBoxSourcePath.Text);
                 }
                 catch { }
                 saveFileDialog.AddExtension = true;

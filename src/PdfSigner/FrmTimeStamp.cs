@@ -100,7 +100,7 @@ namespace PDFSigner
                         // Only the format is checked here. The Uri constructor throws on relative
                         // or malformed text, so only an absolute URI passes, and the server is
                         // never contacted.
-                        Uri u = new Uri(comboBoxTimeStampServer.Text);
+                        new Uri(comboBoxTimeStampServer.Text);
                     }
                     catch (Exception ex)
                     {
@@ -126,7 +126,7 @@ namespace PDFSigner
                     {
                         try
                         {
-                            DerObjectIdentifier f = new DerObjectIdentifier(textBoxTimeStampServerPolicy.Text);
+                            new DerObjectIdentifier(textBoxTimeStampServerPolicy.Text);
                         }
                         catch (Exception ex)
                         {

@@ -29,8 +29,7 @@ namespace PDFSigner
             string csp = string.Empty;
             try
             {
-                RSACryptoServiceProvider rsaCsp = new RSACryptoServiceProvider();
-                rsaCsp = (RSACryptoServiceProvider)cert.PrivateKey;
+                RSACryptoServiceProvider rsaCsp = (RSACryptoServiceProvider)cert.PrivateKey;
                 csp = rsaCsp.CspKeyContainerInfo.ProviderName;
             }
             catch
